@@ -12,8 +12,7 @@ public class BossThreeCharge : State<BossThree>
     private Animator bossAnimator;
     
     /// <summary>
-    /// Shared singleton. Its timer is not reset after reaching zero, so a later entry would switch
-    /// to attack on its first update.
+    /// Shared singleton used by every BossThree.
     /// </summary>
     private static BossThreeCharge _instance;
 
@@ -64,6 +63,8 @@ public class BossThreeCharge : State<BossThree>
         if (chargeUpTimer <= 0)
         {
             _owner.stateMachine.ChangeState(BossThreeAttack.Instance);
+            // Resets the timer after leaving, so the next boss three charges for 1 second too.
+            chargeUpTimer = 1f;
         }
     }
 }
