@@ -27,6 +27,18 @@ static class Game
         }
     }
 
+    // runs frames while the condition holds, at most most of them; returns how many ran
+    public static int RunWhile(System.Func<bool> condition, int most, float x = 600)
+    {
+        int frames = 0;
+        for (; frames < most && condition(); frames++)
+        {
+            Run(1, x);
+        }
+
+        return frames;
+    }
+
     public static GameObject[] All(string name) => SceneManager.ObjectsInScene().Where(obj => obj.name == name).ToArray();
 
     // the objects named name that have come into play since before

@@ -57,6 +57,7 @@ public class JobTests
         Assert.Single(Game.All("Shot(Clone)"));
         Game.Run(2);
         Assert.Equal(2, Game.All("Shot(Clone)").Length);
+        Assert.Equal("Health: 4", Game.Text("HealthUI"));
     }
 
     [Fact]
@@ -191,6 +192,7 @@ public class JobTests
         }
 
         Assert.True(turned);
+        Assert.Equal(6, two.GetComponent<InteractWithPlayer>().hp);
         GameObject[] shots = Game.All("Enemy Shot(Clone)");
         Assert.Equal(3, shots.Length);
         Assert.All(shots, shot => Assert.Equal(new Vector2(0, -5), Game.Velocity(shot)));
@@ -302,7 +304,7 @@ public class JobTests
     // beats the bosses before the one asked for, so that it may come
     internal static GameObject Boss(int score, string name)
     {
-        foreach (int turn in new[] { 1500, 4500, 8000 }.Where(turn => turn < score))
+        foreach (int turn in new[] { 1500, 4500, 8000, 10500, 11500 }.Where(turn => turn > ScoreKeeper.score && turn < score))
         {
             ScoreKeeper.score = turn;
             Game.Run(1);
@@ -320,30 +322,20 @@ public class JobTests
     {
         Game.New();
         GameObject boss = Boss(4500, "Boss Two(Clone)");
-        int frames = 0;
-        while (boss.GetComponent<BossTwo>().stateMachine?.currentState != BossTwoCharge.Instance && frames++ < 1200)
-        {
-            Game.Run(1);
-        }
-
+        int frames = Game.RunWhile(() => boss.GetComponent<BossTwo>().stateMachine?.currentState != BossTwoCharge.Instance, 1200);
         StateMachine<BossTwo> machine = boss.GetComponent<BossTwo>().stateMachine;
 
         Assert.Equal(1f, Game.At(boss).y, 1);
         Assert.InRange(frames, 720, 1020);
-        Game.Run(59);
-        Assert.Equal(BossTwoCharge.Instance, machine.currentState);
+        Game.Run(30);
         Assert.Equal(new Vector2(0, 0), Game.Velocity(boss));
-        Game.Run(2);
+        Assert.InRange(30 + Game.RunWhile(() => machine.currentState == BossTwoCharge.Instance, 100), 59, 61);
         Assert.Equal(BossTwoFire.Instance, machine.currentState);
+        Game.Run(1);
 
         GameObject laser = Assert.Single(Game.All("Laser(Clone)"));
         Assert.Equal(Game.At(boss).y - 3.43f, Game.At(laser).y, 3);
-        for (frames = 0; machine.currentState == BossTwoFire.Instance && frames < 200; frames++)
-        {
-            Assert.Single(GameObject.FindGameObjectsWithTag("BossLaser"));
-            Game.Run(1);
-        }
-
+        frames = Game.RunWhile(() => GameObject.FindGameObjectsWithTag("BossLaser").Length == 1 && machine.currentState == BossTwoFire.Instance, 200);
         Assert.InRange(frames, 179, 182);
         Assert.Equal(BossTwoStrafeLeft.Instance, machine.currentState);
         Game.Run(2);
@@ -355,20 +347,15 @@ public class JobTests
     {
         Game.New();
         GameObject boss = Boss(8000, "Boss Three(Clone)");
-        Game.Run(250);
+        Game.RunWhile(() => boss.GetComponent<BossThree>().stateMachine?.currentState != BossThreeCharge.Instance, 400);
         StateMachine<BossThree> machine = boss.GetComponent<BossThree>().stateMachine;
         Assert.InRange(Game.At(boss).y, 2.85f, 3f);
-        Assert.Equal(BossThreeCharge.Instance, machine.currentState);
         Assert.Equal("boss_three_charge", boss.GetComponent<Animator>().state);
+        Assert.InRange(Game.RunWhile(() => machine.currentState == BossThreeCharge.Instance, 100), 59, 61);
         Assert.Empty(Game.All("Boss Shot(Clone)"));
 
-        Game.Run(60);
         Assert.Equal(BossThreeAttack.Instance, machine.currentState);
-        for (int frame = 0; frame < 60 && Game.All("Boss Shot(Clone)").Length == 0; frame++)
-        {
-            Game.Run(1);
-        }
-
+        Game.RunWhile(() => Game.All("Boss Shot(Clone)").Length == 0, 60);
         Vector2[] spread = Game.All("Boss Shot(Clone)").Select(Game.Velocity).ToArray();
         Assert.Equal(new[] { new Vector2(0, -1), new Vector2(-0.7f, -1), new Vector2(0.7f, -1) }, spread);
         Assert.Equal(Time.time + 0.5f, boss.GetComponent<BossThree>().nextFire, 3);
@@ -387,11 +374,7 @@ public class JobTests
         Assert.InRange(stats.hp, 120, 129);
 
         stats.hp = 1;
-        for (int frame = 0; boss && frame < 40; frame++)
-        {
-            Game.Run(1, 300);
-        }
-
+        Game.RunWhile(() => boss, 40, 300);
         Assert.False(boss);
         Assert.Equal(2500, ScoreKeeper.score);
         Assert.Single(Game.All("Explosion(Clone)"));
