@@ -169,15 +169,15 @@ namespace Play
         }
 
         /// <summary>
-        /// One line of what the screen shows: the time, the score and health texts, and the
-        /// objects in play by name with their counts.
+        /// One line of what the screen shows: the time, the score and health texts, where the ship
+        /// is, and the objects in play by name with their counts.
         /// </summary>
         public static string Screen()
         {
             Dictionary<string, int> counts = new Dictionary<string, int>();
             foreach (GameObject obj in SceneManager.ObjectsInScene())
             {
-                if (obj.name == "Player" || obj.name.EndsWith("(Clone)"))
+                if (obj.name.EndsWith("(Clone)"))
                 {
                     string name = obj.name.Replace("(Clone)", "");
                     counts[name] = counts.GetValueOrDefault(name) + 1;
@@ -190,8 +190,10 @@ namespace Play
                 inPlay.Add(count.Key + " " + count.Value);
             }
 
-            return $"{Time.time:0.00}s | {GameObject.Find("Score").GetComponent<Text>().text} | "
-                + $"{GameObject.Find("HealthUI").GetComponent<Text>().text} | {string.Join(", ", inPlay)}";
+            GameObject player = GameObject.Find("Player");
+            string ship = player ? FormattableString.Invariant($"ship x {player.transform.position.x:0.00}") : "ship gone";
+            return FormattableString.Invariant($"{Time.time:0.00}s | {GameObject.Find("Score").GetComponent<Text>().text} | ")
+                + $"{GameObject.Find("HealthUI").GetComponent<Text>().text} | {ship} | {string.Join(", ", inPlay)}";
         }
 
         static GameObject[] Table(GameObject entry) => new[] { entry, entry, entry, entry, entry, entry, entry, entry };

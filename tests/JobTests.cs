@@ -15,6 +15,7 @@ public class JobTests
     public void Job01_StartRunsTheGameFromMouseLinesOnStdin()
     {
         TextWriter output = Console.Out;
+        TextWriter error = Console.Error;
         StringWriter screen = new StringWriter();
         StringWriter errors = new StringWriter();
         Console.SetOut(screen);
@@ -23,14 +24,14 @@ public class JobTests
         UnityEngine.Random.InitState(1);
         Play.Program.Main();
         Console.SetOut(output);
+        Console.SetError(error);
 
         string[] lines = screen.ToString().Split('\n').Where(line => line.Contains(" | Score: ")).ToArray();
         Assert.Equal(2, lines.Length);
-        Assert.StartsWith("1.00s | Score: 0 | Health: 4 | Player 1", lines[0]);
-        Assert.StartsWith("1.50s | ", lines[1]);
+        Assert.StartsWith("1.00s | Score: 0 | Health: 4 | ship x 0.00 | ", lines[0]);
+        Assert.Contains(" | ship x 3.00 | ", lines[1]);
         Assert.Contains("Shot ", lines[1]);
         Assert.Contains("not a line", errors.ToString());
-        Assert.Equal(3f, Game.At(GameObject.Find("Player")).x);
     }
 
     [Fact]
