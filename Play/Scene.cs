@@ -122,7 +122,9 @@ namespace Play
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0, 0, -10);
-            camera.AddComponent<UnityEngine.Camera>();
+            UnityEngine.Camera view = camera.AddComponent<UnityEngine.Camera>();
+            view.pixelWidth = 600;
+            view.pixelHeight = 1000;
             camera.AddComponent<CameraControl>();
 
             GameObject score = new GameObject("Score");

@@ -27,6 +27,14 @@ static class Game
         }
     }
 
+    // a click, two frames up, then a second press held for frames more
+    public static void DoubleClickAndHold(int frames)
+    {
+        Run(1, 600, true);
+        Run(2);
+        Run(frames, 600, true);
+    }
+
     // runs frames while the condition holds, at most most of them; returns how many ran
     public static int RunWhile(System.Func<bool> condition, int most, float x = 600)
     {

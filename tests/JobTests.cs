@@ -65,9 +65,7 @@ public class JobTests
     public void Job04_DoubleClickAndHoldChargesTheSuperShot()
     {
         Game.New();
-        Game.Run(1, 600, true);
-        Game.Run(2);
-        Game.Run(28, 600, true);
+        Game.DoubleClickAndHold(28);
         Assert.Empty(Game.All("Charge Bubble(Clone)"));
         Game.Run(1, 600, true);
         GameObject bubble = Assert.Single(Game.All("Charge Bubble(Clone)"));
@@ -90,9 +88,7 @@ public class JobTests
     {
         Game.New();
         Game.Run(1);
-        GameObject[] enemies = Column(4);
-        GameObject superShot = Game.Put(Game.Ship.superShot, -2, -3);
-        superShot.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 10);
+        (GameObject[] enemies, GameObject superShot) = SuperShotThroughColumn(4);
         Game.Run(15);
         Assert.True(superShot);
         Assert.All(enemies, enemy => Assert.False(enemy));
@@ -106,12 +102,14 @@ public class JobTests
         Assert.False(popup);
     }
 
-    // n enemies in the column at x -2, then boss one above them to stop the super shot
-    internal static GameObject[] Column(int n)
+    // n enemies in a column at x -2 with boss one above them, and a super shot fired up through them
+    internal static (GameObject[], GameObject) SuperShotThroughColumn(int n)
     {
         GameObject[] enemies = Enumerable.Range(0, n).Select(i => Game.Put(Game.Spawner.enemy_one, -2, -1.5f + i)).ToArray();
         Game.Put(Game.Spawner.boss_one, -2, 3.5f);
-        return enemies;
+        GameObject superShot = Game.Put(Game.Ship.superShot, -2, -3);
+        superShot.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 10);
+        return (enemies, superShot);
     }
 
     [Fact]

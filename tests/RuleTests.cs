@@ -82,9 +82,7 @@ public class RuleTests
     public void ChargeReleasedEarlyFiresNothingAndALoneClickExpires()
     {
         Game.New();
-        Game.Run(1, 600, true);
-        Game.Run(2);
-        Game.Run(40, 600, true);
+        Game.DoubleClickAndHold(40);
         GameObject bubble = Assert.Single(Game.All("Charge Bubble(Clone)"));
         Game.Run(1);
         Assert.False(bubble);
@@ -133,9 +131,7 @@ public class RuleTests
     {
         Game.New();
         Game.Run(1);
-        JobTests.Column(enemies);
-        GameObject superShot = Game.Put(Game.Ship.superShot, -2, -3);
-        superShot.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 10);
+        GameObject superShot = JobTests.SuperShotThroughColumn(enemies).Item2;
         Game.Run(45);
         Assert.False(superShot);
         Assert.Equal(enemies * 5 + bonus, ScoreKeeper.score);

@@ -5,8 +5,8 @@ namespace UnityEngine
     public class Camera : Component
     {
         public float orthographicSize = 5;
-        public int pixelWidth = 600;
-        public int pixelHeight = 1000;
+        public int pixelWidth;      // the screen's size, set by the host
+        public int pixelHeight;
 
         /// <summary>
         /// The live camera tagged "MainCamera".
