@@ -8,11 +8,11 @@ namespace AIStates
     {
         public State<T> currentState { get; private set; }
 
-        public T Owner;
+        private readonly T owner;
 
         public StateMachine(T _owner)
         {
-            Owner = _owner;
+            owner = _owner;
             currentState = null;
         }
 
@@ -21,11 +21,11 @@ namespace AIStates
         {
             if (currentState != null)
             {
-                currentState.ExitState(Owner);
+                currentState.ExitState(owner);
             }
 
             currentState = _newstate;
-            currentState.EnterState(Owner);
+            currentState.EnterState(owner);
         }
 
         // runs the current state once per frame, called from the owner's Update
@@ -33,7 +33,7 @@ namespace AIStates
         {
             if (currentState != null)
             {
-                currentState.UpdateState(Owner);
+                currentState.UpdateState(owner);
             }
         }
     }
