@@ -58,6 +58,8 @@ static class Game
 
     public static SpawnEnemies Spawner => GameObject.Find("Enemy Spawner").GetComponent<SpawnEnemies>();
 
+    public static PowerUpSpawn PickupSpawner => GameObject.Find("PowerUp Spawner").GetComponent<PowerUpSpawn>();
+
     // one of the game's own prefabs put in play, as a spawner puts it
     public static GameObject Put(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
 

@@ -246,7 +246,7 @@ public class JobTests
 
         Game.Put(Game.Spawner.enemy_two.GetComponent<EnemyTwo>().projectile, 3, -4);
         Game.Run(1);
-        PowerUpSpawn spawn = GameObject.Find("PowerUp Spawner").GetComponent<PowerUpSpawn>();
+        PowerUpSpawn spawn = Game.PickupSpawner;
         Game.Put(spawn.hp_powerup, 3, -4);
         Game.Run(1);
         Assert.Equal("Health: 4", Game.Text("HealthUI"));

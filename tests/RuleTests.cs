@@ -41,7 +41,7 @@ public class RuleTests
         Game.New();
         ScoreKeeper.score = score;
         Game.Run(1);
-        PowerUpSpawn spawn = GameObject.Find("PowerUp Spawner").GetComponent<PowerUpSpawn>();
+        PowerUpSpawn spawn = Game.PickupSpawner;
         Assert.Equal(table, string.Concat(spawn.powerUps.Select(pickup => pickup == spawn.hp_powerup ? "h" : "b")));
     }
 
@@ -102,7 +102,7 @@ public class RuleTests
     {
         Game.New();
         Game.Run(1);
-        GameObject pickup = Game.Put(GameObject.Find("PowerUp Spawner").GetComponent<PowerUpSpawn>().hp_powerup, 3, -4);
+        GameObject pickup = Game.Put(Game.PickupSpawner.hp_powerup, 3, -4);
         Game.Run(1);
         Assert.False(pickup);
         Assert.Equal(5, ScoreKeeper.score);
@@ -115,7 +115,7 @@ public class RuleTests
     {
         Game.New();
         Game.Run(1);
-        Game.Put(GameObject.Find("PowerUp Spawner").GetComponent<PowerUpSpawn>().bubble_powerup, 3, -4);
+        Game.Put(Game.PickupSpawner.bubble_powerup, 3, -4);
         Game.Run(27);
         GameObject enemy = Game.Put(Game.Spawner.enemy_one, 3, -3);
         Game.Run(6);
