@@ -81,11 +81,9 @@ public class BossStrafeState : State<BossOne>
 
         Rigidbody2D rbody = bossOne.GetComponent<Rigidbody2D>();
 
-        // Until the left border has been reached once, leftward velocity is forced every frame.
-        if (!motionSet)
-        {
-            rbody.velocity = new Vector2(-hspeed, 0);
-        }
+        // The owner zeroes the velocity earlier in the same Update, so the current direction is
+        // reapplied every frame: left until the left border is reached, then right until the right.
+        rbody.velocity = new Vector2(motionSet ? hspeed : -hspeed, 0);
         
         // The left-border test comes first, so if both borders are crossed in one frame, rightward
         // wins.
@@ -97,6 +95,7 @@ public class BossStrafeState : State<BossOne>
         else if (checkpos > xmax)
         {
             rbody.velocity = new Vector2(-hspeed, 0);
+            motionSet = false;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using AIStates;
+using Play;
 using UnityEngine;
 using Xunit;
 
@@ -162,6 +163,37 @@ public class RuleTests
 
         Assert.InRange(turns[0], 2.1f, 2.15f);
         Assert.InRange(turns[1], -2.15f, -2.1f);
+    }
+
+    // BossStrafeState, which no boss takes today, run as BossOne.Update runs a strafe state: the
+    // velocity zeroed first, then the state; the boss is held outside the scene, so the loop moves it
+    [Fact]
+    public void SingleStrafeStateKeepsTurningAtThePaddedBorders()
+    {
+        Game.New();
+        GameObject boss = Game.Spawner.boss_one;
+        BossOne owner = boss.GetComponent<BossOne>();
+        Rigidbody2D body = boss.GetComponent<Rigidbody2D>();
+        BossStrafeState.Instance.EnterState(owner);
+        List<float> turns = new List<float>();
+        for (int frame = 0; frame < 400; frame++)
+        {
+            float before = body.velocity.x;
+            body.velocity = new Vector2(0, 0);
+            BossStrafeState.Instance.UpdateState(owner);
+            if (frame > 0 && body.velocity.x != before)
+            {
+                turns.Add(Game.At(boss).x);
+            }
+
+            Vector3 at = Game.At(boss);
+            boss.transform.position = new Vector3(at.x + body.velocity.x * Scene.FrameTime, at.y, at.z);
+        }
+
+        Assert.Equal(3, turns.Count);
+        Assert.InRange(turns[0], -2.15f, -2.1f);
+        Assert.InRange(turns[1], 2.1f, 2.15f);
+        Assert.InRange(turns[2], -2.15f, -2.1f);
     }
 
     // records what the machine asks of it
